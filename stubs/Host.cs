@@ -137,9 +137,8 @@ namespace UnityEngine
         /// </summary>
         public static void Down(float x, float y)
         {
-            Graphic hit = null;
-            foreach (GameObject root in GameObject.all.Where(g => g.transform.parent == null).ToArray())
-                Raycast(root.transform, new Vector2(x, y), ref hit);
+            Graphic hit = GameObject.all.Where(g => g.transform.parent == null).Reverse()
+                .Select(root => Raycast(root.transform, new Vector2(x, y))).FirstOrDefault(g => g != null);
             pressed = hit == null ? null : hit.transform;
             if (pressed != null)
                 Nearest<IPointerDownHandler>(pressed)?.OnPointerDown(new PointerEventData());
@@ -171,16 +170,19 @@ namespace UnityEngine
             Frame();
         }
 
-        static void Raycast(Transform t, Vector2 point, ref Graphic hit)
+        /// <summary>The topmost hit under t: a later sibling, or a child, lies above an earlier one.</summary>
+        static Graphic Raycast(Transform t, Vector2 point)
         {
+            for (int i = t.childCount - 1; i >= 0; i--)
+                if (Raycast(t.GetChild(i), point) is Graphic above)
+                    return above;
             Graphic g = t.GetComponent<Graphic>();
             Vector3 at = t.position;
-            RectTransform rect = (RectTransform)t;
-            if (g != null && g.enabled && Math.Abs(point.x - at.x) <= rect.sizeDelta.x / 2 && Math.Abs(point.y - at.y) <= rect.sizeDelta.y / 2
+            Vector2 size = ((RectTransform)t).sizeDelta;
+            if (g != null && g.enabled && Math.Abs(point.x - at.x) <= size.x / 2 && Math.Abs(point.y - at.y) <= size.y / 2
                 && g.IsRaycastLocationValid(point, null))
-                hit = g;
-            foreach (Transform child in t.children.ToArray())
-                Raycast(child, point, ref hit);
+                return g;
+            return null;
         }
 
         static T Nearest<T>(Transform t) where T : class
@@ -202,7 +204,7 @@ namespace UnityEngine
                     b.started = true;
                     Call(b, "Start");
                 }
-                if (!b.destroyed)
+                if (message != null && !b.destroyed)
                     Call(b, message);
             }
         }
@@ -246,6 +248,8 @@ namespace UnityEngine
             activeScene = pendingScene;
             pendingScene = null;
             Build(() => { scenes[activeScene](); return 0; });
+            // Start runs before the new scene's first frame.
+            Send(null);
         }
 
         static void Call(MonoBehaviour b, string name, params object[] args)
