@@ -75,9 +75,9 @@ public class FoodCreator : MonoBehaviour
             // 随机生成水果的 x 坐标
             int x = Random.Range(-xMinLimit, xMaxLimit + 1);
             int y = Random.Range(-yMinLimit, yMaxLimit + 1);
-            // step / 2 is integer division, so the half-cell offset is 26. For example, x=2, y=-1
-            // gives (106, -27). The obstacle checks use 26.5 and tolerate the 0.5 gap.
-            foodPos = new Vector3(x * step, y * step + step / 2, 0);
+            // The half-cell offset is 26.5, as for the snake and the obstacles. For example, x=2,
+            // y=-1 gives (106, -26.5).
+            foodPos = new Vector3(x * step, y * step + step / 2f, 0);
         } while (isSnakeLocation(foodPos));
         // 设置水果的位置
         food.transform.localPosition = foodPos;

@@ -241,6 +241,9 @@ public class SnakeHead : MonoBehaviour
         // Clears queued input left over from an earlier scene before any Update can run.
         snackRoot = GameObject.Find("SnackRoot").transform;
         PublicValue.eventListInit();
+        // Publishes the head alone, so that the first fruit keeps off it and off an earlier snake.
+        PublicValue.posList[0] = this.gameObject.transform.localPosition;
+        PublicValue.posListLen = 1;
     }
 
     void Start()
@@ -646,9 +649,9 @@ public class SnakeHead : MonoBehaviour
             }
             bodyList[0].localPosition = headPos;
 
-            // Publishes the old head position and the body positions, posListLen entries in all.
+            // Publishes the head position and the body positions, posListLen entries in all.
             // posList must hold at least bodyList.Count + 1 entries.
-            PublicValue.posList[0] = headPos;
+            PublicValue.posList[0] = this.gameObject.transform.localPosition;
             for (int i = 0; i < bodyList.Count; i++)
             {
                 PublicValue.posList[i + 1] = bodyList[i].localPosition;
