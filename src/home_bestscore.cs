@@ -16,7 +16,7 @@ public class home_bestscore : MonoBehaviour
     void Start()
     {
         PublicValue.score_best = PlayerPrefs.GetInt("score_best");
-        PublicValue.score_best = PlayerPrefs.GetInt("lock_level");
+        PublicValue.lock_level = PlayerPrefs.GetInt("lock_level");
     }
 
     // Update is called once per frame
