@@ -164,7 +164,12 @@ public static class Scenes
         typeof(T).GetField("text").SetValue(script, go.transform.GetChild(0).gameObject);
     }
 
-    /// <summary>A full-screen panel with a title, a content text and the buttons given.</summary>
+    static Text Caption(Button button)
+    {
+        return button.transform.GetChild(0).GetComponent<Text>();
+    }
+
+    /// <summary>A full-screen panel with a title and a content text.</summary>
     static GameObject Dialog(string name, out Text title, out Text content)
     {
         var panel = Node(name, null, 0, 0, 1080, 1920);
@@ -181,7 +186,7 @@ public static class Scenes
         ui.Title = title;
         ui.Content = content;
         ui.Sure = Btn("Sure", panel.transform, 0, -120, 240, 80, "");
-        ui.SureText = ui.Sure.transform.GetChild(0).GetComponent<Text>();
+        ui.SureText = Caption(ui.Sure);
         return panel;
     }
 
@@ -192,9 +197,9 @@ public static class Scenes
         ui.Title = title;
         ui.Content = content;
         ui.Sure = Btn("Sure", panel.transform, -150, -120, 240, 80, "");
-        ui.SureText = ui.Sure.transform.GetChild(0).GetComponent<Text>();
+        ui.SureText = Caption(ui.Sure);
         ui.Cancle = Btn("Cancle", panel.transform, 150, -120, 240, 80, "");
-        ui.CancleText = ui.Cancle.transform.GetChild(0).GetComponent<Text>();
+        ui.CancleText = Caption(ui.Cancle);
         return panel;
     }
 
@@ -205,9 +210,9 @@ public static class Scenes
         ui.Title = title;
         ui.Content = content;
         ui.ContinueBtn = Btn("Continue", panel.transform, -150, -150, 240, 80, "");
-        ui.ContinueBtnText = ui.ContinueBtn.transform.GetChild(0).GetComponent<Text>();
+        ui.ContinueBtnText = Caption(ui.ContinueBtn);
         ui.HomeBtn = Btn("Home", panel.transform, 150, -150, 240, 80, "");
-        ui.HomeBtnText = ui.HomeBtn.transform.GetChild(0).GetComponent<Text>();
+        ui.HomeBtnText = Caption(ui.HomeBtn);
         var music = Node("MusicToggle", panel.transform, 0, -40, 240, 60);
         music.AddComponent<Image>().sprite = new Sprite("toggle");
         ui.MusicToggle = music.AddComponent<Toggle>();
