@@ -307,7 +307,8 @@ public class SnakeHead : MonoBehaviour
                         PublicValue.eventList.RemoveAt(i);
                         isPause = !isPause;
                         Debug.Log("pause on!");
-                        setAllStop();
+                        // Stops time only: a drift held through the pause restores its speed on release.
+                        Time.timeScale = 0;
                         Image pause = GameObject.Find("Canvas/ControlPanel/GameArea/暂停").GetComponent<Image>();
                         pause.sprite = pauseSprites[1];
                         pause.enabled = true;

@@ -125,10 +125,13 @@ namespace UnityEngine
             Frame();
         }
 
+        /// <summary>A tap of another finger: a press held with Down stays held.</summary>
         public static void Tap(float x, float y)
         {
+            Transform held = pressed;
             Down(x, y);
             Up();
+            pressed = held;
         }
 
         /// <summary>

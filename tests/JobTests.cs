@@ -131,6 +131,12 @@ public class JobTests
         Host.Wait(0.5f);
         Host.Up();
         Assert.Equal(0.4f, Time.timeScale, 3);
+        // Held through a pause and released after it.
+        Host.Down(420, -690);
+        Host.Tap(0, 0);
+        Host.Tap(0, 0);
+        Host.Up();
+        Assert.Equal(0.4f, Time.timeScale, 3);
     }
 
     [Fact]
