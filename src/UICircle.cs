@@ -26,16 +26,16 @@ public class UICircle : Image
         {
             m_RectTransform = GetComponent<RectTransform>();
         }
-        Vector2 outVector;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(m_RectTransform, screenPoint, eventCamera, out outVector);
+        Vector2 localPoint;
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(m_RectTransform, screenPoint, eventCamera, out localPoint);
         float width = m_RectTransform.rect.width;
         float height = m_RectTransform.rect.height;
-        float x = outVector.x;
-        float y = outVector.y;
+        float x = localPoint.x;
+        float y = localPoint.y;
         // The hit area is a circle around the pivot with half the shorter side as radius. A 100x60
         // rect accepts points within 30.
-        float distance = Mathf.Min(width, height) / 2;
-        bool result = x * x + y * y <= distance * distance;
+        float radius = Mathf.Min(width, height) / 2;
+        bool result = x * x + y * y <= radius * radius;
         Debug.Log(result);
         return result;
     }
