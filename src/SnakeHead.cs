@@ -57,7 +57,7 @@ public class SnakeHead : MonoBehaviour
         GameObject prefab = (GameObject)Resources.Load("Prefabs/block");
         int level = PublicValue.level;
 
-        GameObject gameObject;
+        GameObject block;
         Vector3 localPos;
 
         switch (level)
@@ -66,73 +66,73 @@ public class SnakeHead : MonoBehaviour
                 // Length of a 2D array counts every element, so Length / 2 is the number of rows.
                 for (int i = 0; i < PublicValue.block_level2.Length / 2; i++)
                 {
-                    gameObject = Instantiate(prefab);
-                    gameObject.transform.SetParent(blockRoot, false);
+                    block = Instantiate(prefab);
+                    block.transform.SetParent(blockRoot, false);
                     localPos = new Vector3((float)PublicValue.block_level2[i, 0] * 53, PublicValue.block_level2[i, 1] * 53 + 26.5f, 0);
-                    gameObject.transform.localPosition = localPos;
+                    block.transform.localPosition = localPos;
                 }
                 break;
             case 3:
                 for (int i = 0; i < PublicValue.block_level3.Length / 2; i++)
                 {
-                    gameObject = Instantiate(prefab);
-                    gameObject.transform.SetParent(blockRoot, false);
+                    block = Instantiate(prefab);
+                    block.transform.SetParent(blockRoot, false);
                     localPos = new Vector3((float)PublicValue.block_level3[i, 0] * 53, PublicValue.block_level3[i, 1] * 53 + 26.5f, 0);
-                    gameObject.transform.localPosition = localPos;
+                    block.transform.localPosition = localPos;
                 }
                 break;
             case 4:
                 for (int i = 0; i < PublicValue.block_level4.Length / 2; i++)
                 {
-                    gameObject = Instantiate(prefab);
-                    gameObject.transform.SetParent(blockRoot, false);
+                    block = Instantiate(prefab);
+                    block.transform.SetParent(blockRoot, false);
                     localPos = new Vector3((float)PublicValue.block_level4[i, 0] * 53, PublicValue.block_level4[i, 1] * 53 + 26.5f, 0);
-                    gameObject.transform.localPosition = localPos;
+                    block.transform.localPosition = localPos;
                 }
                 break;
             case 5:
                 for (int i = 0; i < PublicValue.block_level5.Length / 2; i++)
                 {
-                    gameObject = Instantiate(prefab);
-                    gameObject.transform.SetParent(blockRoot, false);
+                    block = Instantiate(prefab);
+                    block.transform.SetParent(blockRoot, false);
                     localPos = new Vector3((float)PublicValue.block_level5[i, 0] * 53, PublicValue.block_level5[i, 1] * 53 + 26.5f, 0);
-                    gameObject.transform.localPosition = localPos;
+                    block.transform.localPosition = localPos;
                 }
                 break;
             case 6:
                 for (int i = 0; i < PublicValue.block_level6.Length / 2; i++)
                 {
-                    gameObject = Instantiate(prefab);
-                    gameObject.transform.SetParent(blockRoot, false);
+                    block = Instantiate(prefab);
+                    block.transform.SetParent(blockRoot, false);
                     localPos = new Vector3((float)PublicValue.block_level6[i, 0] * 53, PublicValue.block_level6[i, 1] * 53 + 26.5f, 0);
-                    gameObject.transform.localPosition = localPos;
+                    block.transform.localPosition = localPos;
                 }
                 break;
             case 7:
                 for (int i = 0; i < PublicValue.block_level7.Length / 2; i++)
                 {
-                    gameObject = Instantiate(prefab);
-                    gameObject.transform.SetParent(blockRoot, false);
+                    block = Instantiate(prefab);
+                    block.transform.SetParent(blockRoot, false);
                     localPos = new Vector3((float)PublicValue.block_level7[i, 0] * 53, PublicValue.block_level7[i, 1] * 53 + 26.5f, 0);
-                    gameObject.transform.localPosition = localPos;
+                    block.transform.localPosition = localPos;
                 }
                 break;
             case 8:
                 for (int i = 0; i < PublicValue.block_level8.Length / 2; i++)
                 {
-                    gameObject = Instantiate(prefab);
-                    gameObject.transform.SetParent(blockRoot, false);
+                    block = Instantiate(prefab);
+                    block.transform.SetParent(blockRoot, false);
                     localPos = new Vector3((float)PublicValue.block_level8[i, 0] * 53, PublicValue.block_level8[i, 1] * 53 + 26.5f, 0);
-                    gameObject.transform.localPosition = localPos;
+                    block.transform.localPosition = localPos;
                 }
                 break;
             case 9:
                 for (int i = 0; i < PublicValue.block_level9.Length / 2; i++)
                 {
-                    gameObject = Instantiate(prefab);
-                    gameObject.transform.SetParent(blockRoot, false);
+                    block = Instantiate(prefab);
+                    block.transform.SetParent(blockRoot, false);
                     localPos = new Vector3((float)PublicValue.block_level9[i, 0] * 53, PublicValue.block_level9[i, 1] * 53 + 26.5f, 0);
-                    gameObject.transform.localPosition = localPos;
+                    block.transform.localPosition = localPos;
                 }
                 break;
             default:
