@@ -109,7 +109,7 @@ public class FoodCreator : MonoBehaviour
             // 10-unit tolerance matches only the same cell.
             for (i = 0; i < PublicValue.block_level2.Length / 2; i++)
             {
-                if (System.Math.Abs(foodPos.x - PublicValue.block_level2[i, 0] * 53) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level2[i, 1] * 53 + 26.5f)) <= 10f)
+                if (System.Math.Abs(foodPos.x - PublicValue.block_level2[i, 0] * step) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level2[i, 1] * step + 26.5f)) <= 10f)
                 {
                     return true;
                 }
@@ -119,7 +119,7 @@ public class FoodCreator : MonoBehaviour
         if(level == 3) {
             for (i = 0; i < PublicValue.block_level3.Length / 2; i++)
             {
-                if (System.Math.Abs(foodPos.x - PublicValue.block_level3[i, 0] * 53) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level3[i, 1] * 53 + 26.5f)) <= 10f)
+                if (System.Math.Abs(foodPos.x - PublicValue.block_level3[i, 0] * step) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level3[i, 1] * step + 26.5f)) <= 10f)
                 {
                     Debug.Log(string.Format("foodPos.x={0}", foodPos.x));
                     Debug.Log(string.Format("foodPos.y={0}", foodPos.y));
@@ -133,7 +133,7 @@ public class FoodCreator : MonoBehaviour
         if(level == 4) {
             for (i = 0; i < PublicValue.block_level4.Length / 2; i++)
             {
-                if (System.Math.Abs(foodPos.x - PublicValue.block_level4[i, 0] * 53) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level4[i, 1] * 53 + 26.5f)) <= 10f)
+                if (System.Math.Abs(foodPos.x - PublicValue.block_level4[i, 0] * step) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level4[i, 1] * step + 26.5f)) <= 10f)
                 {
                     return true;
                 }
@@ -144,7 +144,7 @@ public class FoodCreator : MonoBehaviour
         {
             for (i = 0; i < PublicValue.block_level5.Length / 2; i++)
             {
-                if (System.Math.Abs(foodPos.x - PublicValue.block_level5[i, 0] * 53) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level5[i, 1] * 53 + 26.5f)) <= 10f)
+                if (System.Math.Abs(foodPos.x - PublicValue.block_level5[i, 0] * step) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level5[i, 1] * step + 26.5f)) <= 10f)
                 {
                     return true;
                 }
@@ -155,7 +155,7 @@ public class FoodCreator : MonoBehaviour
         {
             for (i = 0; i < PublicValue.block_level6.Length / 2; i++)
             {
-                if (System.Math.Abs(foodPos.x - PublicValue.block_level6[i, 0] * 53) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level6[i, 1] * 53 + 26.5f)) <= 10f)
+                if (System.Math.Abs(foodPos.x - PublicValue.block_level6[i, 0] * step) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level6[i, 1] * step + 26.5f)) <= 10f)
                 {
                     return true;
                 }
@@ -166,7 +166,7 @@ public class FoodCreator : MonoBehaviour
         {
             for (i = 0; i < PublicValue.block_level7.Length / 2; i++)
             {
-                if (System.Math.Abs(foodPos.x - PublicValue.block_level7[i, 0] * 53) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level7[i, 1] * 53 + 26.5f)) <= 10f)
+                if (System.Math.Abs(foodPos.x - PublicValue.block_level7[i, 0] * step) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level7[i, 1] * step + 26.5f)) <= 10f)
                 {
                     return true;
                 }
@@ -177,7 +177,7 @@ public class FoodCreator : MonoBehaviour
         {
             for (i = 0; i < PublicValue.block_level8.Length / 2; i++)
             {
-                if (System.Math.Abs(foodPos.x - PublicValue.block_level8[i, 0] * 53) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level8[i, 1] * 53 + 26.5f)) <= 10f)
+                if (System.Math.Abs(foodPos.x - PublicValue.block_level8[i, 0] * step) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level8[i, 1] * step + 26.5f)) <= 10f)
                 {
                     return true;
                 }
@@ -188,7 +188,7 @@ public class FoodCreator : MonoBehaviour
         {
             for (i = 0; i < PublicValue.block_level9.Length / 2; i++)
             {
-                if (System.Math.Abs(foodPos.x - PublicValue.block_level9[i, 0] * 53) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level9[i, 1] * 53 + 26.5f)) <= 10f)
+                if (System.Math.Abs(foodPos.x - PublicValue.block_level9[i, 0] * step) <= 10f && System.Math.Abs(foodPos.y - (PublicValue.block_level9[i, 1] * step + 26.5f)) <= 10f)
                 {
                     return true;
                 }

@@ -68,7 +68,7 @@ public class SnakeHead : MonoBehaviour
                 {
                     block = Instantiate(prefab);
                     block.transform.SetParent(blockRoot, false);
-                    localPos = new Vector3((float)PublicValue.block_level2[i, 0] * 53, PublicValue.block_level2[i, 1] * 53 + 26.5f, 0);
+                    localPos = new Vector3(PublicValue.block_level2[i, 0] * step, PublicValue.block_level2[i, 1] * step + 26.5f, 0);
                     block.transform.localPosition = localPos;
                 }
                 break;
@@ -77,7 +77,7 @@ public class SnakeHead : MonoBehaviour
                 {
                     block = Instantiate(prefab);
                     block.transform.SetParent(blockRoot, false);
-                    localPos = new Vector3((float)PublicValue.block_level3[i, 0] * 53, PublicValue.block_level3[i, 1] * 53 + 26.5f, 0);
+                    localPos = new Vector3(PublicValue.block_level3[i, 0] * step, PublicValue.block_level3[i, 1] * step + 26.5f, 0);
                     block.transform.localPosition = localPos;
                 }
                 break;
@@ -86,7 +86,7 @@ public class SnakeHead : MonoBehaviour
                 {
                     block = Instantiate(prefab);
                     block.transform.SetParent(blockRoot, false);
-                    localPos = new Vector3((float)PublicValue.block_level4[i, 0] * 53, PublicValue.block_level4[i, 1] * 53 + 26.5f, 0);
+                    localPos = new Vector3(PublicValue.block_level4[i, 0] * step, PublicValue.block_level4[i, 1] * step + 26.5f, 0);
                     block.transform.localPosition = localPos;
                 }
                 break;
@@ -95,7 +95,7 @@ public class SnakeHead : MonoBehaviour
                 {
                     block = Instantiate(prefab);
                     block.transform.SetParent(blockRoot, false);
-                    localPos = new Vector3((float)PublicValue.block_level5[i, 0] * 53, PublicValue.block_level5[i, 1] * 53 + 26.5f, 0);
+                    localPos = new Vector3(PublicValue.block_level5[i, 0] * step, PublicValue.block_level5[i, 1] * step + 26.5f, 0);
                     block.transform.localPosition = localPos;
                 }
                 break;
@@ -104,7 +104,7 @@ public class SnakeHead : MonoBehaviour
                 {
                     block = Instantiate(prefab);
                     block.transform.SetParent(blockRoot, false);
-                    localPos = new Vector3((float)PublicValue.block_level6[i, 0] * 53, PublicValue.block_level6[i, 1] * 53 + 26.5f, 0);
+                    localPos = new Vector3(PublicValue.block_level6[i, 0] * step, PublicValue.block_level6[i, 1] * step + 26.5f, 0);
                     block.transform.localPosition = localPos;
                 }
                 break;
@@ -113,7 +113,7 @@ public class SnakeHead : MonoBehaviour
                 {
                     block = Instantiate(prefab);
                     block.transform.SetParent(blockRoot, false);
-                    localPos = new Vector3((float)PublicValue.block_level7[i, 0] * 53, PublicValue.block_level7[i, 1] * 53 + 26.5f, 0);
+                    localPos = new Vector3(PublicValue.block_level7[i, 0] * step, PublicValue.block_level7[i, 1] * step + 26.5f, 0);
                     block.transform.localPosition = localPos;
                 }
                 break;
@@ -122,7 +122,7 @@ public class SnakeHead : MonoBehaviour
                 {
                     block = Instantiate(prefab);
                     block.transform.SetParent(blockRoot, false);
-                    localPos = new Vector3((float)PublicValue.block_level8[i, 0] * 53, PublicValue.block_level8[i, 1] * 53 + 26.5f, 0);
+                    localPos = new Vector3(PublicValue.block_level8[i, 0] * step, PublicValue.block_level8[i, 1] * step + 26.5f, 0);
                     block.transform.localPosition = localPos;
                 }
                 break;
@@ -131,7 +131,7 @@ public class SnakeHead : MonoBehaviour
                 {
                     block = Instantiate(prefab);
                     block.transform.SetParent(blockRoot, false);
-                    localPos = new Vector3((float)PublicValue.block_level9[i, 0] * 53, PublicValue.block_level9[i, 1] * 53 + 26.5f, 0);
+                    localPos = new Vector3(PublicValue.block_level9[i, 0] * step, PublicValue.block_level9[i, 1] * step + 26.5f, 0);
                     block.transform.localPosition = localPos;
                 }
                 break;
