@@ -6,8 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>One test a job of shared/jobs.md, played from the start screen.</summary>
-public class JobTests
+/// <summary>One test a feature of the game, played from the start screen.</summary>
+public class FeatureTests
 {
     static Sprite Sprite(string path) => GameObject.Find(path).GetComponent<Image>().sprite;
 
