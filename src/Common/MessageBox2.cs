@@ -12,7 +12,7 @@ namespace Common
 	{
 		private static GameObject Messagebox2;
 
-		public static MessageState Result = 0;
+		public static MessageState Result = MessageState.MessageState_Sure;
 
 		public static Confim2 confim2;
 		public static string TitleStr2;

@@ -8,7 +8,7 @@ namespace Common
 	{
 		private static GameObject Messagebox;
 
-		public static GSMessageState Result = 0;
+		public static GSMessageState Result = GSMessageState.MessageState_Contiue;
 
 		public static ConfimGameSetting confim;
 		public static string TitleStr;
